@@ -557,5 +557,780 @@ namespace JalnoLin.Client.Utils
 
             return properties;
         }
+
+        /// <summary>
+        /// Each element is read through the Segment info, with its "n" and "r" keys.
+        /// </summary>
+        public JsonTypeInfo<Segment[]> SegmentArray
+        {
+            get
+            {
+                if (_SegmentArray == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(Segment[])) : null;
+                    if (converter != null)
+                    {
+                        _SegmentArray = JsonMetadataServices.CreateValueInfo<Segment[]>(Options, converter);
+                    }
+                    else
+                    {
+                        var elementInfo = new JsonCollectionInfoValues<Segment[]> { ObjectCreator = null, KeyInfo = null, ElementInfo = Segment, NumberHandling = default, SerializeHandler = null };
+                        _SegmentArray = JsonMetadataServices.CreateArrayInfo(Options, elementInfo);
+                    }
+                }
+                return _SegmentArray;
+            }
+        }
+
+        /// <summary>
+        /// No ObjectCreator is given, because an interface can't be instantiated. This info can
+        /// write an ISegment, but without a custom converter it can't create one from JSON.
+        /// </summary>
+        public JsonTypeInfo<ISegment> ISegment
+        {
+            get
+            {
+                if (_ISegment == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(ISegment)) : null;
+                    if (converter != null)
+                    {
+                        _ISegment = JsonMetadataServices.CreateValueInfo<ISegment>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<ISegment>
+                        {
+                            ObjectCreator = null,
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = ISegmentPropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _ISegment = JsonMetadataServices.CreateObjectInfo<ISegment>(Options, objectInfo);
+                    }
+                }
+                return _ISegment;
+            }
+        }
+
+        /// <summary>
+        /// Both interface members are read-only and have no JsonPropertyName, so through this view
+        /// they are written under their plain member names.
+        /// </summary>
+        private static JsonPropertyInfo[] ISegmentPropInit(JsonSerializerContext context)
+        {
+            var typedContext = (SourceGenSerializationContext)context;
+            var options = context.Options;
+
+            var properties = new JsonPropertyInfo[2];
+            var info0 = new JsonPropertyInfoValues<string>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = true,
+                DeclaringType = typeof(ISegment),
+                Converter = null,
+                Getter = static obj => ((ISegment)obj).Name,
+                Setter = null,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "Name",
+                JsonPropertyName = null,
+                PropertyTypeInfo = typedContext.String
+            };
+            properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
+
+            var info1 = new JsonPropertyInfoValues<IReadOnlyList<IUserCondition>>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = true,
+                DeclaringType = typeof(ISegment),
+                Converter = null,
+                Getter = static obj => ((ISegment)obj).Conditions,
+                Setter = null,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "Conditions",
+                JsonPropertyName = null,
+                PropertyTypeInfo = typedContext.IReadOnlyListIUserCondition
+            };
+            properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
+
+            return properties;
+        }
+
+        /// <summary>
+        /// Written as an IEnumerable whose elements go through the ISegment info.
+        /// </summary>
+        public JsonTypeInfo<IReadOnlyList<ISegment>> IReadOnlyListISegment
+        {
+            get
+            {
+                if (_IReadOnlyListISegment == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(IReadOnlyList<ISegment>)) : null;
+                    if (converter != null)
+                    {
+                        _IReadOnlyListISegment = JsonMetadataServices.CreateValueInfo<IReadOnlyList<ISegment>>(Options, converter);
+                    }
+                    else
+                    {
+                        var elementInfo = new JsonCollectionInfoValues<IReadOnlyList<ISegment>> { ObjectCreator = null, KeyInfo = null, ElementInfo = ISegment, NumberHandling = default, SerializeHandler = null };
+                        _IReadOnlyListISegment = JsonMetadataServices.CreateIEnumerableInfo<IReadOnlyList<ISegment>, ISegment>(Options, elementInfo);
+                    }
+                }
+                return _IReadOnlyListISegment;
+            }
+        }
+
+        /// <summary>
+        /// Without a converter in Options the enum is read and written as its number.
+        /// </summary>
+        public JsonTypeInfo<SettingType> SettingType
+        {
+            get
+            {
+                if (_SettingType == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(SettingType)) : null;
+                    if (converter != null)
+                    {
+                        _SettingType = JsonMetadataServices.CreateValueInfo<SettingType>(Options, converter);
+                    }
+                    else
+                    {
+                        _SettingType = JsonMetadataServices.CreateValueInfo<SettingType>(Options, JsonMetadataServices.GetEnumConverter<SettingType>(Options));
+                    }
+                }
+                return _SettingType;
+            }
+        }
+
+        /// <summary>
+        /// Uses the built-in int converter unless Options provide one.
+        /// </summary>
+        public JsonTypeInfo<int> Int32
+        {
+            get
+            {
+                if (_Int32 == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(int)) : null;
+                    if (converter != null)
+                    {
+                        _Int32 = JsonMetadataServices.CreateValueInfo<int>(Options, converter);
+                    }
+                    else
+                    {
+                        _Int32 = JsonMetadataServices.CreateValueInfo<int>(Options, JsonMetadataServices.Int32Converter);
+                    }
+                }
+                return _Int32;
+            }
+        }
+
+        /// <summary>
+        /// Without a converter in Options the enum is read and written as its number.
+        /// </summary>
+        public JsonTypeInfo<SegmentComparator> SegmentComparator
+        {
+            get
+            {
+                if (_SegmentComparator == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(SegmentComparator)) : null;
+                    if (converter != null)
+                    {
+                        _SegmentComparator = JsonMetadataServices.CreateValueInfo<SegmentComparator>(Options, converter);
+                    }
+                    else
+                    {
+                        _SegmentComparator = JsonMetadataServices.CreateValueInfo<SegmentComparator>(Options, JsonMetadataServices.GetEnumConverter<SegmentComparator>(Options));
+                    }
+                }
+                return _SegmentComparator;
+            }
+        }
+
+        /// <summary>
+        /// SegmentCondition is created through its parameterless constructor and filled from the
+        /// "s" and "c" keys.
+        /// </summary>
+        public JsonTypeInfo<SegmentCondition> SegmentCondition
+        {
+            get
+            {
+                if (_SegmentCondition == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(SegmentCondition)) : null;
+                    if (converter != null)
+                    {
+                        _SegmentCondition = JsonMetadataServices.CreateValueInfo<SegmentCondition>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<SegmentCondition>
+                        {
+                            ObjectCreator = static () => new SegmentCondition(),
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = SegmentConditionPropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _SegmentCondition = JsonMetadataServices.CreateObjectInfo<SegmentCondition>(Options, objectInfo);
+                    }
+                }
+                return _SegmentCondition;
+            }
+        }
+
+        /// <summary>
+        /// SegmentIndex under "s" is the index of the segment in the config's "s" array.
+        /// </summary>
+        private static JsonPropertyInfo[] SegmentConditionPropInit(JsonSerializerContext context)
+        {
+            var typedContext = (SourceGenSerializationContext)context;
+            var options = context.Options;
+
+            var properties = new JsonPropertyInfo[2];
+            var info0 = new JsonPropertyInfoValues<int>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SegmentCondition),
+                Converter = null,
+                Getter = static obj => ((SegmentCondition)obj).SegmentIndex,
+                Setter = static (obj, value) => ((SegmentCondition)obj).SegmentIndex = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "SegmentIndex",
+                JsonPropertyName = "s",
+                PropertyTypeInfo = typedContext.Int32
+            };
+            properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
+
+            var info1 = new JsonPropertyInfoValues<SegmentComparator>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SegmentCondition),
+                Converter = null,
+                Getter = static obj => ((SegmentCondition)obj).Comparator,
+                Setter = static (obj, value) => ((SegmentCondition)obj).Comparator = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "Comparator",
+                JsonPropertyName = "c",
+                PropertyTypeInfo = typedContext.SegmentComparator
+            };
+            properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
+
+            return properties;
+        }
+
+        /// <summary>
+        /// Without a converter in Options the enum is read and written as its number.
+        /// </summary>
+        public JsonTypeInfo<PrerequisiteFlagComparator> PrerequisiteFlagComparator
+        {
+            get
+            {
+                if (_PrerequisiteFlagComparator == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(PrerequisiteFlagComparator)) : null;
+                    if (converter != null)
+                    {
+                        _PrerequisiteFlagComparator = JsonMetadataServices.CreateValueInfo<PrerequisiteFlagComparator>(Options, converter);
+                    }
+                    else
+                    {
+                        _PrerequisiteFlagComparator = JsonMetadataServices.CreateValueInfo<PrerequisiteFlagComparator>(Options, JsonMetadataServices.GetEnumConverter<PrerequisiteFlagComparator>(Options));
+                    }
+                }
+                return _PrerequisiteFlagComparator;
+            }
+        }
+
+        /// <summary>
+        /// Uses the built-in bool converter unless Options provide one.
+        /// </summary>
+        public JsonTypeInfo<bool> Boolean
+        {
+            get
+            {
+                if (_Boolean == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(bool)) : null;
+                    if (converter != null)
+                    {
+                        _Boolean = JsonMetadataServices.CreateValueInfo<bool>(Options, converter);
+                    }
+                    else
+                    {
+                        _Boolean = JsonMetadataServices.CreateValueInfo<bool>(Options, JsonMetadataServices.BooleanConverter);
+                    }
+                }
+                return _Boolean;
+            }
+        }
+
+        /// <summary>
+        /// Wraps the Boolean info, so a JSON null or a missing key leaves the value null.
+        /// </summary>
+        public JsonTypeInfo<bool?> NullableBoolean
+        {
+            get
+            {
+                if (_NullableBoolean == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(bool?)) : null;
+                    if (converter != null)
+                    {
+                        _NullableBoolean = JsonMetadataServices.CreateValueInfo<bool?>(Options, converter);
+                    }
+                    else
+                    {
+                        _NullableBoolean = JsonMetadataServices.CreateValueInfo<bool?>(Options, JsonMetadataServices.GetNullableConverter<bool>(Boolean));
+                    }
+                }
+                return _NullableBoolean;
+            }
+        }
+
+        /// <summary>
+        /// Wraps the Int32 info, so a JSON null or a missing key leaves the value null.
+        /// </summary>
+        public JsonTypeInfo<int?> NullableInt32
+        {
+            get
+            {
+                if (_NullableInt32 == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(int?)) : null;
+                    if (converter != null)
+                    {
+                        _NullableInt32 = JsonMetadataServices.CreateValueInfo<int?>(Options, converter);
+                    }
+                    else
+                    {
+                        _NullableInt32 = JsonMetadataServices.CreateValueInfo<int?>(Options, JsonMetadataServices.GetNullableConverter<int>(Int32));
+                    }
+                }
+                return _NullableInt32;
+            }
+        }
+
+        /// <summary>
+        /// SettingValue is created through its parameterless constructor; only the key of the kind
+        /// that the setting holds is present.
+        /// </summary>
+        public JsonTypeInfo<SettingValue> SettingValue
+        {
+            get
+            {
+                if (_SettingValue == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(SettingValue)) : null;
+                    if (converter != null)
+                    {
+                        _SettingValue = JsonMetadataServices.CreateValueInfo<SettingValue>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<SettingValue>
+                        {
+                            ObjectCreator = static () => new SettingValue(),
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = SettingValuePropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _SettingValue = JsonMetadataServices.CreateObjectInfo<SettingValue>(Options, objectInfo);
+                    }
+                }
+                return _SettingValue;
+            }
+        }
+
+        /// <summary>
+        /// Each kind of value has its own key: "b", "s", "i" or "d". The members are nullable, so
+        /// the keys that are absent stay null.
+        /// </summary>
+        private static JsonPropertyInfo[] SettingValuePropInit(JsonSerializerContext context)
+        {
+            var typedContext = (SourceGenSerializationContext)context;
+            var options = context.Options;
+
+            var properties = new JsonPropertyInfo[4];
+            var info0 = new JsonPropertyInfoValues<bool?>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SettingValue),
+                Converter = null,
+                Getter = static obj => ((SettingValue)obj).BoolValue,
+                Setter = static (obj, value) => ((SettingValue)obj).BoolValue = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "BoolValue",
+                JsonPropertyName = "b",
+                PropertyTypeInfo = typedContext.NullableBoolean
+            };
+            properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
+
+            var info1 = new JsonPropertyInfoValues<string>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SettingValue),
+                Converter = null,
+                Getter = static obj => ((SettingValue)obj).StringValue,
+                Setter = static (obj, value) => ((SettingValue)obj).StringValue = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "StringValue",
+                JsonPropertyName = "s",
+                PropertyTypeInfo = typedContext.String
+            };
+            properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
+
+            var info2 = new JsonPropertyInfoValues<int?>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SettingValue),
+                Converter = null,
+                Getter = static obj => ((SettingValue)obj).IntValue,
+                Setter = static (obj, value) => ((SettingValue)obj).IntValue = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "IntValue",
+                JsonPropertyName = "i",
+                PropertyTypeInfo = typedContext.NullableInt32
+            };
+            properties[2] = JsonMetadataServices.CreatePropertyInfo(options, info2);
+
+            var info3 = new JsonPropertyInfoValues<double?>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(SettingValue),
+                Converter = null,
+                Getter = static obj => ((SettingValue)obj).DoubleValue,
+                Setter = static (obj, value) => ((SettingValue)obj).DoubleValue = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "DoubleValue",
+                JsonPropertyName = "d",
+                PropertyTypeInfo = typedContext.NullableDouble
+            };
+            properties[3] = JsonMetadataServices.CreatePropertyInfo(options, info3);
+
+            return properties;
+        }
+
+        /// <summary>
+        /// PrerequisiteFlagCondition is created through its parameterless constructor and filled
+        /// from the "f", "c" and "v" keys.
+        /// </summary>
+        public JsonTypeInfo<PrerequisiteFlagCondition> PrerequisiteFlagCondition
+        {
+            get
+            {
+                if (_PrerequisiteFlagCondition == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(PrerequisiteFlagCondition)) : null;
+                    if (converter != null)
+                    {
+                        _PrerequisiteFlagCondition = JsonMetadataServices.CreateValueInfo<PrerequisiteFlagCondition>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<PrerequisiteFlagCondition>
+                        {
+                            ObjectCreator = static () => new PrerequisiteFlagCondition(),
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = PrerequisiteFlagConditionPropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _PrerequisiteFlagCondition = JsonMetadataServices.CreateObjectInfo<PrerequisiteFlagCondition>(Options, objectInfo);
+                    }
+                }
+                return _PrerequisiteFlagCondition;
+            }
+        }
+
+        /// <summary>
+        /// The value under "v" is read through the SettingValue info, with the same keys as a
+        /// setting's value.
+        /// </summary>
+        private static JsonPropertyInfo[] PrerequisiteFlagConditionPropInit(JsonSerializerContext context)
+        {
+            var typedContext = (SourceGenSerializationContext)context;
+            var options = context.Options;
+
+            var properties = new JsonPropertyInfo[3];
+            var info0 = new JsonPropertyInfoValues<string>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(PrerequisiteFlagCondition),
+                Converter = null,
+                Getter = static obj => ((PrerequisiteFlagCondition)obj).PrerequisiteFlagKey,
+                Setter = static (obj, value) => ((PrerequisiteFlagCondition)obj).PrerequisiteFlagKey = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "PrerequisiteFlagKey",
+                JsonPropertyName = "f",
+                PropertyTypeInfo = typedContext.String
+            };
+            properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
+
+            var info1 = new JsonPropertyInfoValues<PrerequisiteFlagComparator>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(PrerequisiteFlagCondition),
+                Converter = null,
+                Getter = static obj => ((PrerequisiteFlagCondition)obj).Comparator,
+                Setter = static (obj, value) => ((PrerequisiteFlagCondition)obj).Comparator = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "Comparator",
+                JsonPropertyName = "c",
+                PropertyTypeInfo = typedContext.PrerequisiteFlagComparator
+            };
+            properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
+
+            var info2 = new JsonPropertyInfoValues<SettingValue>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(PrerequisiteFlagCondition),
+                Converter = null,
+                Getter = static obj => ((PrerequisiteFlagCondition)obj).ComparisonValue,
+                Setter = static (obj, value) => ((PrerequisiteFlagCondition)obj).ComparisonValue = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "ComparisonValue",
+                JsonPropertyName = "v",
+                PropertyTypeInfo = typedContext.SettingValue
+            };
+            properties[2] = JsonMetadataServices.CreatePropertyInfo(options, info2);
+
+            return properties;
+        }
+
+        /// <summary>
+        /// ConditionContainer is created through its parameterless constructor; one of its three
+        /// keys is present.
+        /// </summary>
+        public JsonTypeInfo<ConditionContainer> ConditionContainer
+        {
+            get
+            {
+                if (_ConditionContainer == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(ConditionContainer)) : null;
+                    if (converter != null)
+                    {
+                        _ConditionContainer = JsonMetadataServices.CreateValueInfo<ConditionContainer>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<ConditionContainer>
+                        {
+                            ObjectCreator = static () => new ConditionContainer(),
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = ConditionContainerPropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _ConditionContainer = JsonMetadataServices.CreateObjectInfo<ConditionContainer>(Options, objectInfo);
+                    }
+                }
+                return _ConditionContainer;
+            }
+        }
+
+        /// <summary>
+        /// A condition is a user condition under "u", a segment condition under "s" or a
+        /// prerequisite flag condition under "p".
+        /// </summary>
+        private static JsonPropertyInfo[] ConditionContainerPropInit(JsonSerializerContext context)
+        {
+            var typedContext = (SourceGenSerializationContext)context;
+            var options = context.Options;
+
+            var properties = new JsonPropertyInfo[3];
+            var info0 = new JsonPropertyInfoValues<UserCondition>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(ConditionContainer),
+                Converter = null,
+                Getter = static obj => ((ConditionContainer)obj).UserCondition,
+                Setter = static (obj, value) => ((ConditionContainer)obj).UserCondition = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "UserCondition",
+                JsonPropertyName = "u",
+                PropertyTypeInfo = typedContext.UserCondition
+            };
+            properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
+
+            var info1 = new JsonPropertyInfoValues<SegmentCondition>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(ConditionContainer),
+                Converter = null,
+                Getter = static obj => ((ConditionContainer)obj).SegmentCondition,
+                Setter = static (obj, value) => ((ConditionContainer)obj).SegmentCondition = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "SegmentCondition",
+                JsonPropertyName = "s",
+                PropertyTypeInfo = typedContext.SegmentCondition
+            };
+            properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
+
+            var info2 = new JsonPropertyInfoValues<PrerequisiteFlagCondition>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(ConditionContainer),
+                Converter = null,
+                Getter = static obj => ((ConditionContainer)obj).PrerequisiteFlagCondition,
+                Setter = static (obj, value) => ((ConditionContainer)obj).PrerequisiteFlagCondition = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "PrerequisiteFlagCondition",
+                JsonPropertyName = "p",
+                PropertyTypeInfo = typedContext.PrerequisiteFlagCondition
+            };
+            properties[2] = JsonMetadataServices.CreatePropertyInfo(options, info2);
+
+            return properties;
+        }
+
+        /// <summary>
+        /// Each element is read through the ConditionContainer info.
+        /// </summary>
+        public JsonTypeInfo<ConditionContainer[]> ConditionContainerArray
+        {
+            get
+            {
+                if (_ConditionContainerArray == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(ConditionContainer[])) : null;
+                    if (converter != null)
+                    {
+                        _ConditionContainerArray = JsonMetadataServices.CreateValueInfo<ConditionContainer[]>(Options, converter);
+                    }
+                    else
+                    {
+                        var elementInfo = new JsonCollectionInfoValues<ConditionContainer[]> { ObjectCreator = null, KeyInfo = null, ElementInfo = ConditionContainer, NumberHandling = default, SerializeHandler = null };
+                        _ConditionContainerArray = JsonMetadataServices.CreateArrayInfo(Options, elementInfo);
+                    }
+                }
+                return _ConditionContainerArray;
+            }
+        }
+
+        /// <summary>
+        /// No ObjectCreator is given, because an interface can't be instantiated. ICondition has
+        /// no members, so a condition is written through this info as an empty object.
+        /// </summary>
+        public JsonTypeInfo<ICondition> ICondition
+        {
+            get
+            {
+                if (_ICondition == null)
+                {
+                    var converter = Options.Converters.Count > 0 ? GetRuntimeProvidedCustomConverter(typeof(ICondition)) : null;
+                    if (converter != null)
+                    {
+                        _ICondition = JsonMetadataServices.CreateValueInfo<ICondition>(Options, converter);
+                    }
+                    else
+                    {
+                        var objectInfo = new JsonObjectInfoValues<ICondition>
+                        {
+                            ObjectCreator = null,
+                            ConstructorParameterMetadataInitializer = null,
+                            ObjectWithParameterizedConstructorCreator = null,
+                            PropertyMetadataInitializer = IConditionPropInit,
+                            NumberHandling = default,
+                            SerializeHandler = null
+                        };
+
+                        _ICondition = JsonMetadataServices.CreateObjectInfo<ICondition>(Options, objectInfo);
+                    }
+                }
+                return _ICondition;
+            }
+        }
+
+        /// <summary>
+        /// ICondition declares no members, so there is nothing to describe.
+        /// </summary>
+        private static JsonPropertyInfo[] IConditionPropInit(JsonSerializerContext context)
+        {
+            return new JsonPropertyInfo[0];
+        }
     }
 }

@@ -10,12 +10,6 @@ using System.Text.Json.Serialization.Metadata;
 
 namespace JalnoLin.Client.Utils
 {
-    [JsonSourceGenerationOptions(GenerationMode = JsonSourceGenerationMode.Metadata)]
-    [JsonSerializable(typeof(Config))]
-    [JsonSerializable(typeof(SimplifiedConfig))]
-    [JsonSerializable(typeof(string[]))]
-    [JsonSerializable(typeof(Dictionary<string, JsonNode>))]
-    [GeneratedCode("System.Text.Json.SourceGeneration", "6.0.10.45918")]
     internal partial class SourceGenSerializationContext : System.Text.Json.Serialization.JsonSerializerContext
     {
         private static JsonPropertyInfo[] SettingPropInit(JsonSerializerContext context)
