@@ -521,6 +521,11 @@ namespace JalnoLin.Client.Utils
                 return DictionaryStringJsonNode;
             }
 
+            if (type == typeof(string))
+            {
+                return String;
+            }
+
             if (type == typeof(double))
             {
                 return Double;

@@ -20,7 +20,7 @@ namespace JalnoLin.Client
 
         public SimpleSettingValue SimpleValue { get; set; }
 
-        IReadOnlyList<ICondition> ITargetingRule.Conditions => Array.ConvertAll(Conditions, container => (ICondition)container.UserCondition ?? (ICondition)container.SegmentCondition ?? container.PrerequisiteFlagCondition);
+        IReadOnlyList<ICondition> ITargetingRule.Conditions => Conditions is null ? null : Array.ConvertAll(Conditions, container => (ICondition)container.UserCondition ?? (ICondition)container.SegmentCondition ?? container.PrerequisiteFlagCondition);
 
         IReadOnlyList<IPercentageOption> ITargetingRule.PercentageOptions => PercentageOptions;
 

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace JalnoLin.Client.Tests
 {
-    public class ConfigReadTests
+    public class ConfigTests
     {
         internal const string ConfigJson = """
             {"p":{"u":"https://cdn.example","r":1,"s":"salt-1"},
@@ -59,6 +59,31 @@ namespace JalnoLin.Client.Tests
             Assert.Equal("Id", flagB.PercentageOptionsAttribute);
             Assert.Equal("off", flagB.Value.StringValue);
             Assert.Equal("v4", flagB.VariationId);
+        }
+
+        [Fact]
+        public void WritesAConfigBackUnderTheCompactKeys()
+        {
+            var config = JsonSerializer.Deserialize(ConfigJson, SourceGenSerializationContext.Default.Config);
+
+            var json = JsonSerializer.Serialize(config, SourceGenSerializationContext.Default.Config);
+
+            Assert.StartsWith("""{"p":{"u":"https://cdn.example","r":1,"s":"salt-1"},"s":[{"n":"Beta","r":[{"a":"Email","c":2,"s":null,"d":null,"l":["a@x.io","b@x.io"]}""", json);
+            Assert.Contains("""{"t":0,"a":null,"r":[{"c":[{"u":{"a":"Country","c":4,"s":"NL","d":null,"l":null},"s":null,"p":null},{"u":null,"s":{"s":0,"c":1},"p":null},{"u":null,"s":null,"p":{"f":"flagB","c":0,"v":{"b":null,"s":"on","i":null,"d":null}}}],"p":null,"s":{"v":{"b":true,"s":null,"i":null,"d":null},"i":"v1"}}""", json);
+            Assert.Contains("""[{"p":30,"v":{"b":true,"s":null,"i":null,"d":null},"i":"v2"},""", json);
+            Assert.EndsWith("""{"t":1,"a":"Id","r":null,"p":null,"v":{"b":null,"s":"off","i":null,"d":null},"i":"v4"}}}""", json);
+
+            var again = JsonSerializer.Deserialize(json, SourceGenSerializationContext.Default.Config);
+            Assert.Equal("v3", again.Settings["flagA"].TargetingRules[1].PercentageOptions[1].VariationId);
+            Assert.Equal(json, JsonSerializer.Serialize(again, SourceGenSerializationContext.Default.Config));
+        }
+
+        [Theory]
+        [InlineData("""{"p":{"u":"https://cdn.example",""")]
+        [InlineData("""{"f":{"x":{"p":[{"p":"30"}]}}}""")]
+        public void RefusesMalformedJsonAndValuesOfTheWrongKind(string json)
+        {
+            Assert.Throws<JsonException>(() => JsonSerializer.Deserialize(json, SourceGenSerializationContext.Default.Config));
         }
     }
 }
