@@ -14,13 +14,13 @@ if (args.Length == 0)
 try
 {
     var config = JsonSerializer.Deserialize(File.ReadAllText(args[0]), SourceGenSerializationContext.Default.Config);
-    foreach (var (key, setting) in config.Settings)
+    foreach (var (key, setting) in config.Settings ?? [])
     {
         var value = ((ISettingValueContainer)setting).Value;
         Console.WriteLine($"setting {key}: {setting.SettingType} = {value} (variation {setting.VariationId}), {setting.TargetingRules?.Length ?? 0} targeting rule(s)");
     }
 
-    foreach (var segment in config.Segments)
+    foreach (var segment in config.Segments ?? [])
     {
         Console.WriteLine($"segment {segment.Name}");
     }
@@ -30,7 +30,7 @@ try
     if (args.Length > 1)
     {
         var overrides = JsonSerializer.Deserialize(File.ReadAllText(args[1]), SourceGenSerializationContext.Default.SimplifiedConfig);
-        foreach (var (key, value) in overrides.Entries)
+        foreach (var (key, value) in overrides.Entries ?? [])
         {
             Console.WriteLine($"flag {key}: {value.GetRawText()}");
         }
