@@ -90,7 +90,7 @@ namespace JalnoLin.Client.Utils
                         {
                             ObjectCreator = static () => new global::JalnoLin.Client.PercentageOption(),
                             ObjectWithParameterizedConstructorCreator = null,
-                            PropertyMetadataInitializer = static context => PercentageOptionPropInit((SourceGenSerializationContext)context),
+                            PropertyMetadataInitializer = PercentageOptionPropInit,
                             ConstructorParameterMetadataInitializer = null,
                             NumberHandling = default,
                             SerializeHandler = null
@@ -293,7 +293,7 @@ namespace JalnoLin.Client.Utils
                             // Left null because an interface cannot be instantiated.
                             ObjectCreator = null,
                             ObjectWithParameterizedConstructorCreator = null,
-                            PropertyMetadataInitializer = static context => IPercentageOptionPropInit((SourceGenSerializationContext)context),
+                            PropertyMetadataInitializer = IPercentageOptionPropInit,
                             ConstructorParameterMetadataInitializer = null,
                             NumberHandling = default,
                             SerializeHandler = null
@@ -363,7 +363,7 @@ namespace JalnoLin.Client.Utils
                         {
                             ObjectCreator = static () => new global::JalnoLin.Client.SimpleSettingValue(),
                             ObjectWithParameterizedConstructorCreator = null,
-                            PropertyMetadataInitializer = static context => SimpleSettingValuePropInit((SourceGenSerializationContext)context),
+                            PropertyMetadataInitializer = SimpleSettingValuePropInit,
                             ConstructorParameterMetadataInitializer = null,
                             NumberHandling = default,
                             SerializeHandler = null
@@ -468,7 +468,7 @@ namespace JalnoLin.Client.Utils
                         {
                             ObjectCreator = null,
                             ObjectWithParameterizedConstructorCreator = null,
-                            PropertyMetadataInitializer = static context => ISettingValueContainerPropInit((SourceGenSerializationContext)context),
+                            PropertyMetadataInitializer = ISettingValueContainerPropInit,
                             ConstructorParameterMetadataInitializer = null,
                             NumberHandling = default,
                             SerializeHandler = null
@@ -556,7 +556,7 @@ namespace JalnoLin.Client.Utils
                         {
                             ObjectCreator = static () => new global::JalnoLin.Client.TargetingRule(),
                             ObjectWithParameterizedConstructorCreator = null,
-                            PropertyMetadataInitializer = static context => TargetingRulePropInit((SourceGenSerializationContext)context),
+                            PropertyMetadataInitializer = TargetingRulePropInit,
                             ConstructorParameterMetadataInitializer = null,
                             NumberHandling = default,
                             SerializeHandler = null

@@ -33,7 +33,7 @@ namespace JalnoLin.Client.Utils
                     {
                         ObjectCreator = () => new Config(),
                         ObjectWithParameterizedConstructorCreator = null,
-                        PropertyMetadataInitializer = _ => ConfigPropInit(_),
+                        PropertyMetadataInitializer = ConfigPropInit,
                         ConstructorParameterMetadataInitializer = null,
                         NumberHandling = default,
                         SerializeHandler = null,
@@ -344,7 +344,7 @@ namespace JalnoLin.Client.Utils
                     {
                         ObjectCreator = () => new SimplifiedConfig(),
                         ObjectWithParameterizedConstructorCreator = null,
-                        PropertyMetadataInitializer = _ => SimplifiedConfigPropInit(_),
+                        PropertyMetadataInitializer = SimplifiedConfigPropInit,
                         ConstructorParameterMetadataInitializer = null,
                         NumberHandling = default,
                         SerializeHandler = null,
