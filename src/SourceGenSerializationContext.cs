@@ -162,7 +162,7 @@ internal partial class SourceGenSerializationContext : JsonSerializerContext
 
     private static JsonPropertyInfo[] PreferencesPropInit(JsonSerializerContext context)
     {
-        var typeInfo = (SourceGenSerializationContext)context;
+        var typedContext = (SourceGenSerializationContext)context;
         JsonSerializerOptions options = context.Options;
 
         var properties = new JsonPropertyInfo[4];
@@ -173,7 +173,7 @@ internal partial class SourceGenSerializationContext : JsonSerializerContext
             IsPublic = true,
             IsVirtual = false,
             DeclaringType = typeof(Preferences),
-            PropertyTypeInfo = typeInfo.String,
+            PropertyTypeInfo = typedContext.String,
             Converter = null,
             Getter = static (obj) => ((Preferences)obj).BaseUrl,
             Setter = static (obj, value) => ((Preferences)obj).BaseUrl = value!,
@@ -192,7 +192,7 @@ internal partial class SourceGenSerializationContext : JsonSerializerContext
             IsPublic = true,
             IsVirtual = false,
             DeclaringType = typeof(Preferences),
-            PropertyTypeInfo = typeInfo.RedirectMode,
+            PropertyTypeInfo = typedContext.RedirectMode,
             Converter = null,
             Getter = static (obj) => ((Preferences)obj).RedirectMode,
             Setter = static (obj, value) => ((Preferences)obj).RedirectMode = value!,
@@ -211,7 +211,7 @@ internal partial class SourceGenSerializationContext : JsonSerializerContext
             IsPublic = true,
             IsVirtual = false,
             DeclaringType = typeof(Preferences),
-            PropertyTypeInfo = typeInfo.String,
+            PropertyTypeInfo = typedContext.String,
             Converter = null,
             Getter = static (obj) => ((Preferences)obj).Salt,
             Setter = static (obj, value) => ((Preferences)obj).Salt = value!,
@@ -230,7 +230,7 @@ internal partial class SourceGenSerializationContext : JsonSerializerContext
             IsPublic = false,
             IsVirtual = false,
             DeclaringType = typeof(Preferences),
-            PropertyTypeInfo = typeInfo.RedirectMode,
+            PropertyTypeInfo = typedContext.RedirectMode,
             Converter = null,
             Getter = null,
             Setter = null,
