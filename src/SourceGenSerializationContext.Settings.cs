@@ -1,5 +1,4 @@
 using JalnoLin.Client.Override.LocalFileDataSource;
-using JalnoLin.Client.Utils;
 using System;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
